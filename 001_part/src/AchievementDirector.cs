@@ -266,7 +266,7 @@ public class AchievementDirector : MonoBehaviour
 	
 	public static bool IsLite()
 	{
-		return FeatureVersion.Lite == FeatureDirector.Version;
+		return FeatureVersionType.LITE == FeatureDirector.Version;
 	}
 	
 	public static int GetAchievementCount()
@@ -586,6 +586,11 @@ public class AchievementDirector : MonoBehaviour
 		}
 	}
 	
+	void OnGUI()
+	{
+		RenderGUI(Screen.width, Screen.height);
+	}
+
 	/// <summary>
 	/// Must be called from GUI rendering. The banner timer advances only here, so the 15 s run
 	/// counts time only across frames that call this.

@@ -139,7 +139,7 @@ public class ConfigurationDirector : MonoBehaviour
 		{
 			return 10;
 		}
-		else if (FeatureVersion.Lite == FeatureDirector.Version)
+		else if (FeatureVersionType.LITE == FeatureDirector.Version)
 		{
 			return 5;
 		}

@@ -54,6 +54,21 @@ public class AchievementDetailButton : MonoBehaviour
 		}
 	}
 
+	public virtual void  OnMouseEnter()
+	{
+		isMouseOverItem=true;
+	}
+
+	public virtual void  OnMouseExit()
+	{
+		isMouseOverItem=false;
+	}
+
+	public virtual void  OnMouseDown()
+	{
+		ProcessButtonClick();
+	}
+
 	public virtual void  ProcessButtonClick()
 	{
 		EAchievementDetailButtonType type2;

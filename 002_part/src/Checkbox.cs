@@ -30,6 +30,14 @@ public class Checkbox : MonoBehaviour
 		UpdateAppearance();
 	}
 
+	public virtual void  OnMouseDown()
+	{
+		SFXDirector.Play(sndMenuPress,transform.position,1f);
+		value=!value;
+		PlayerPrefs.SetInt(prefName,(!value)?0:1);
+		UpdateAppearance();
+	}
+
 	private void  UpdateAppearance()
 	{
 		if(value)

@@ -15,6 +15,16 @@ public class FirstTimeInstructions : MonoBehaviour
 		showTapInstructionsTimeLimit=15f;
 	}
 
+	public virtual void  Start()
+	{
+		aspectRatioDirector=AspectRatioDirector.AddToGameObject(Camera.main.gameObject);
+	}
+
+	public virtual void  OnGUI()
+	{
+		RenderGUI(aspectRatioDirector.pixelRect.width,aspectRatioDirector.pixelRect.height);
+	}
+
 	public virtual void  RenderGUI(float sx, float sy)
 	{
 		float y;

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class EnemySimple : MonoBehaviour
+{
+	public void DestroyEnemy()
+	{
+		Destroy(gameObject);
+	}
+}

@@ -1,0 +1,5 @@
+public enum FeatureVersionType
+{
+	LITE,
+	FULL
+}

@@ -1,0 +1,7 @@
+public enum GameCenterHighScore
+{
+	Normal,
+	Endurance,
+	BossRunAlpha,
+	BossRunBravo
+}

@@ -1,0 +1,7 @@
+public enum GameCenterStatus
+{
+	Unstarted,
+	Downloading,
+	Success,
+	Failed
+}

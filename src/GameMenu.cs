@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class GameMenu : MonoBehaviour
+{
+	public bool isMainMenuVisible;
+}

@@ -1,0 +1,7 @@
+public enum GameType
+{
+	Normal,
+	Endurance,
+	BossRunAlpha,
+	BossRunBravo
+}

@@ -1,0 +1,5 @@
+public enum InAppFeatureDisplayStatus
+{
+	None,
+	Shown
+}

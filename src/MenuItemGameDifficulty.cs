@@ -1,0 +1,6 @@
+public enum MenuItemGameDifficulty
+{
+	Easy = 1,
+	Normal = 2,
+	Hard = 3
+}

@@ -1,0 +1,4 @@
+public static class PinballPhysics
+{
+	public const float BlackHoleStrength = 1000.0f;
+}
