@@ -184,7 +184,7 @@ namespace UnityEngine
 				{
 					f.SetValue(c, "");
 				}
-				else if (t.IsClass && t.IsSerializable && !typeof(Object).IsAssignableFrom(t) && null != t.GetConstructor(Type.EmptyTypes))
+				else if (t.IsClass && t.IsDefined(typeof(SerializableAttribute), false) && !typeof(Object).IsAssignableFrom(t) && null != t.GetConstructor(Type.EmptyTypes))
 				{
 					f.SetValue(c, Activator.CreateInstance(t));
 				}
