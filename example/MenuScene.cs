@@ -81,7 +81,6 @@ public static class MenuScene
 		MenuTree achievements = Tree("AchievementsTree", "Sphere_Achievements", "AchievementMenuGUI");
 		MenuTree unlocks = Tree("UnlocksTree", "Sphere_Unlocks", "UnlocksMenuGUI");
 		MenuTree feedback = Tree("FeedbackTree", "Sphere_Feedback", "FeedbackSubmitGUI");
-		MenuTree veltetro = Tree("VeltetroTree", "Sphere_Veltetro", "MainMenuVeltetroOptions");
 
 		Item("Play", mainTree.transform, 0, "Sphere_NewGame", newGame);
 		Item("Options", mainTree.transform, 1, "Sphere_Options", options);
@@ -89,14 +88,15 @@ public static class MenuScene
 		Item("Unlocks", mainTree.transform, 3, "Sphere_Unlocks", unlocks);
 		Item("Scores", mainTree.transform, 4, "Sphere_Scores", scores);
 		Item("Feedback", mainTree.transform, 5, "Sphere_Feedback", feedback);
-		Item("Veltetro", mainTree.transform, 6, "Sphere_Veltetro", veltetro);
+		// MainMenu shows the Veltetro links on arriving at their sphere as it does on launching a game.
+		Item("Veltetro", mainTree.transform, 6, "Sphere_Veltetro", null).isStartingGame = true;
 		Items(newGame, "Easy", "Normal", "Hard", "Endurance", "BossRun_Alpha", "BossRun_Bravo");
 		Items(difficulty, "Easy", "Normal", "Hard");
 		Items(continueGame, "Continue");
 		MainMenuItem newGameInContinue = Item("NewGame", continueGame.transform, 1, "Sphere_NewGame", newGame);
 		Item("ScoreToggle", scores.transform, 0, null, null).isScoreToggle = true;
 		Item("SubmitFeedback", feedback.transform, 0, null, null);
-		foreach (MenuTree tree in new MenuTree[] { newGame, difficulty, continueGame, scores, options, achievements, unlocks, feedback, veltetro })
+		foreach (MenuTree tree in new MenuTree[] { newGame, difficulty, continueGame, scores, options, achievements, unlocks, feedback })
 		{
 			Item("Back", tree.transform, 6, null, null);
 		}
@@ -120,7 +120,7 @@ public static class MenuScene
 		label.AddComponent<MeshRenderer>();
 		label.AddComponent<TextMesh>().text = "Endurance";
 
-		foreach (MenuTree tree in new MenuTree[] { newGame, difficulty, continueGame, scores, options, achievements, unlocks, feedback, veltetro })
+		foreach (MenuTree tree in new MenuTree[] { newGame, difficulty, continueGame, scores, options, achievements, unlocks, feedback })
 		{
 			LevelDirector.EnableRecurse(tree.transform, false);
 		}
