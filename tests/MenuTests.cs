@@ -29,9 +29,7 @@ public class MenuTests : EngineTest
 		Assert.DoesNotContain("Instructions", MenuScene.VisibleItems());
 		Assert.True(menu.bravoLockRenderer.enabled);
 		Assert.Equal(0, menu.bravoButtonBackground.layer);
-		MenuScene.Click("Play");
-		Assert.Contains("Endurance", MenuScene.VisibleItems());
-		Assert.DoesNotContain("BossRun_Bravo", MenuScene.VisibleItems());
+		Assert.False(menu.bravoButton.activeSelf);
 	}
 
 	[Fact]
@@ -50,8 +48,7 @@ public class MenuTests : EngineTest
 		Start();
 		Assert.False(menu.bravoLockRenderer.enabled);
 		Assert.Equal(18, menu.bravoButtonBackground.layer);
-		MenuScene.Click("Play");
-		Assert.Contains("BossRun_Bravo", MenuScene.VisibleItems());
+		Assert.True(menu.bravoButton.activeSelf);
 	}
 
 	[Fact]
@@ -207,7 +204,7 @@ public class MenuTests : EngineTest
 	{
 		Start();
 		MenuScene.Click("Achievements");
-		Assert.Contains(Host.drawn, d => "Textures/Down" == d.texture);
+		Assert.Equal(AchievementDirector.GetAchievementCount() > menu.achievementMenuGUI.visibleItemCount, Host.drawn.Exists(d => "Textures/Down" == d.texture));
 		Assert.DoesNotContain(Host.drawn, d => "Textures/Up" == d.texture);
 		Application.platform = RuntimePlatform.Android;
 		Touch drag = new Touch();
