@@ -33,10 +33,13 @@ public class MenuTests : EngineTest
 	}
 
 	[Fact]
-	public void MobileShowsInstructionsInsteadOfQuit()
+	public void MobileShowsInstructionsInsteadOfQuitAndBarsBesideTheMenu()
 	{
 		Application.platform = RuntimePlatform.IPhonePlayer;
+		Screen.width = 1024;
+		Screen.height = 768;
 		Start();
+		Assert.Contains(Host.drawn, d => 0 == d.rect.y && 1024 == d.rect.width && 42.0f < d.rect.height && d.rect.height < 43.0f);
 		Assert.Contains("Instructions", MenuScene.VisibleItems());
 		Assert.DoesNotContain("Quit", MenuScene.VisibleItems());
 	}
