@@ -93,7 +93,6 @@ public static class GameScene
 		ContactPoint contact = new ContactPoint();
 		contact.point = part.transform.position;
 		contact.thisCollider = part;
-		contact.otherCollider = ball.collider;
 		Collision collision = new Collision();
 		collision.gameObject = ball;
 		collision.contacts = new ContactPoint[] { contact };

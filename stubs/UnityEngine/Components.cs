@@ -124,11 +124,11 @@ namespace UnityEngine
 	{
 		public Vector3 velocity;
 		public Vector3 angularVelocity;
-		public float mass = 1.0f;
 
+		// A unit mass: a force held for one fixed step.
 		public void AddForce(Vector3 force)
 		{
-			velocity = velocity + force * (Time.fixedDeltaTime / mass);
+			velocity = velocity + force * Time.fixedDeltaTime;
 		}
 	}
 
@@ -156,7 +156,6 @@ namespace UnityEngine
 	{
 		public Vector3 point;
 		public Collider thisCollider;
-		public Collider otherCollider;
 	}
 
 	// Built by the host: the stand-in detects no collisions itself.

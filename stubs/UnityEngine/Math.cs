@@ -13,8 +13,6 @@ namespace UnityEngine
 			this.x = x;
 			this.y = y;
 		}
-
-		public static Vector2 zero { get { return new Vector2(0, 0); } }
 	}
 
 	public struct Vector3

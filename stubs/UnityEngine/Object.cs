@@ -32,7 +32,7 @@ namespace UnityEngine
 		// The copy is always active: prefabs are kept inactive in the scene so that they do not run.
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			GameObject source = (original is Component) ? ((Component)original).gameObject : (GameObject)original;
+			GameObject source = (GameObject)original;
 			GameObject copy = new GameObject(source.name + "(Clone)");
 			copy.tag = source.tag;
 			copy.layer = source.layer;
@@ -48,7 +48,7 @@ namespace UnityEngine
 					copy.Attach(clone);
 				}
 			}
-			return (original is Component) ? (Object)copy.GetComponent(original.GetType()) : copy;
+			return copy;
 		}
 
 		public static Object FindObjectOfType(Type type)
