@@ -206,9 +206,13 @@ public static class MenuScene
 	{
 		foreach (GameObject go in Host.Objects)
 		{
+			if (go.name != name)
+			{
+				continue;
+			}
 			Transform mesh = go.transform.Find(name + "_Mesh");
 			Collider c = (null != mesh) ? mesh.collider : go.collider;
-			if (go.name == name && null != c && c.enabled && c.gameObject.activeInHierarchy)
+			if (null != c && c.enabled && c.gameObject.activeInHierarchy)
 			{
 				return c;
 			}
