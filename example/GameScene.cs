@@ -102,7 +102,6 @@ public static class GameScene
 
 	public static void Play()
 	{
-		GameObject.Find("LevelDirector").SendMessage("OnConfigurationUpdated");
 		Host.Frames(60);
 		GameObject ball = GameObject.Find("Ball");
 		BallBoosterManager boosters = BallBoosterManager.Get();

@@ -22,6 +22,20 @@ public class LevelDirector : MonoBehaviour
 		PlayerPrefs.SetInt("BallsLostInLevel", 0);
 	}
 	
+	void Start()
+	{
+		GetComponent<ConfigurationDirector>().OnConfigurationUpdated();
+	}
+	
+	void LateUpdate()
+	{
+		CameraDirector cam = GetComponent<CameraDirector>();
+		if (cam.isFirstPersonPlayEnabled)
+		{
+			cam.GoToRestingPosition();
+		}
+	}
+	
 	public void OnDetonation()
 	{
 		GetComponent<CameraDirector>().Shake();

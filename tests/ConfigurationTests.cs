@@ -73,10 +73,9 @@ public class ConfigurationTests : EngineTest
 		GameObject launchHead = MenuScene.Make("BallLaunchHead", playfield, Vector3.zero, Vector3.one);
 		launchHead.AddComponent<MeshRenderer>();
 		MenuScene.Make("Flipper", launchHead.transform, Vector3.zero, Vector3.one).AddComponent<MeshRenderer>();
-		Host.Frame();
 		PlayerPrefs.SetInt("HighQuality", 0);
 		PlayerPrefs.SetFloat("MusicVolume", 0.2f);
-		LevelDirector.Get().SendMessage("OnConfigurationUpdated");
+		Host.Frame();
 		Assert.False(playfield.renderer.enabled);
 		Assert.True(launchHead.renderer.enabled);
 		Assert.False(GameObject.Find("Flipper").renderer.enabled);
@@ -91,7 +90,6 @@ public class ConfigurationTests : EngineTest
 	{
 		GameScene.Build();
 		Host.Frame();
-		LevelDirector.Get().SendMessage("OnConfigurationUpdated");
 		Assert.True(GameObject.Find("Playfield3D").renderer.enabled);
 		Assert.False(GameObject.Find("Playfield2D").renderer.enabled);
 		Assert.False(GameObject.Find("SceneLight").GetComponent<Light>().enabled);

@@ -43,7 +43,9 @@ public class GameTests : EngineTest
 		PlayerPrefs.SetInt("FirstPersonPlayEnabled", 1);
 		Build();
 		CameraDirector cam = LevelDirector.Get().GetComponent<CameraDirector>();
-		Assert.Equal(ball.transform.position + new Vector3(0, -25, -90), cam.GetCameraRestingPosition());
+		ball.transform.position = new Vector3(10, -20, 0);
+		Host.Frame();
+		Assert.Equal(new Vector3(10, -45, -90), Camera.main.transform.position);
 		Camera.main.transform.position = new Vector3(10, 0, -150);
 		MenuScene.Make("Ball", null, Vector3.zero, Vector3.one).tag = "Ball";
 		BallManager.Get().UpdateBallArray();

@@ -140,6 +140,7 @@ namespace UnityEngine
 			components.Add(c);
 			if (c is MonoBehaviour)
 			{
+				((MonoBehaviour)c).started = false;
 				Call(c, "Awake");
 				Call(c, "Main");
 			}
