@@ -43,9 +43,7 @@ namespace UnityEngine
 			{
 				if (!(c is Transform))
 				{
-					Component clone = (Component)c.MemberwiseClone();
-					clone.gameObject = copy;
-					copy.Attach(clone);
+					copy.Attach((Component)c.MemberwiseClone());
 				}
 			}
 			return copy;
