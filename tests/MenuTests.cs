@@ -148,6 +148,10 @@ public class MenuTests : EngineTest
 		MenuScene.PressEscape();
 		Assert.Equal(1, MenuScene.Transitions.GetMenuDepth());
 		Assert.Contains("Options", MenuScene.VisibleItems());
+		Vector3 home = Position("Options");
+		MenuScene.Click("Options");
+		MenuScene.PressEscape();
+		Assert.Equal(home.x, Position("Options").x, 3);
 	}
 
 	[Fact]

@@ -313,6 +313,7 @@ public class MainMenu : MonoBehaviour
 				
 
 
+				tMenuTransDst = mouseOverMenuItem.targetSphere;
 				activeMainMenuItem = mouseOverMenuItem;
 			}		
 		}	
