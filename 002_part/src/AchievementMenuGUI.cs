@@ -95,7 +95,7 @@ public class AchievementMenuGUI : MonoBehaviour
 		{
 			GUI.DrawTexture(arrowArea2,downTex);
 		}
-		GUI.color=new Color(1f,1f,1f,1f);
+		GUI.color=new Color(1f,1f,1f,alpha);
 		GUILayout.BeginArea(backgroundScreenRect);
 		scrollPosition=scrollViewMobileTouchDirector.BeginScrollView();
 		for(iteremIndex=0;iteremIndex<unlockedAchievementCount;iteremIndex++)

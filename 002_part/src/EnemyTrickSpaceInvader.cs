@@ -11,6 +11,7 @@ public class EnemyTrickSpaceInvader : MonoBehaviour
 	public float xvel;
 	public int pointValue;
 	public AudioClip sndDetonate;
+	private bool isDestroyed;
 	public EnemyTrickSpaceInvader()
 	{
 		pointValue=1000;
@@ -67,6 +68,7 @@ public class EnemyTrickSpaceInvader : MonoBehaviour
 
 	public virtual void  DoDestroy()
 	{
+		isDestroyed=true;
 		ExplosionDirector.Create(ExplosionType.Box,gameObject.transform.position,new Color(1f,1f,1f,1f));
 		EnemyBase enemyBase;
 		foreach(Transform child in transform)
@@ -85,6 +87,11 @@ public class EnemyTrickSpaceInvader : MonoBehaviour
 		GameObject playerObject;
 		Player player;
 		float totalTime;
+		// A part hit after another, before the destroy takes effect, pays nothing.
+		if(isDestroyed)
+		{
+			return;
+		}
 		SFXDirector.PlayWithRandomPitch(sndDetonate,transform.position*0.02f,1f);
 		playerObject=GameObject.Find("Player");
 		player=(Player)playerObject.GetComponent("Player");
