@@ -85,7 +85,7 @@ public class AchievementTests : EngineTest
 		AchievementDirector.UnlockAchievement("Perfectionist");
 		AchievementDirector.UnlockAchievement("Ricochet");
 		Assert.True(AchievementDirector.HasAchievement("Combo King"));
-		Assert.True(AchievementDirector.GetStartWithExtraBall());
+		Assert.Equal(!AchievementDirector.IsLite(), AchievementDirector.GetStartWithExtraBall());
 		Assert.True(AchievementDirector.IsUnlimitedTiltEnabled());
 		Assert.True(AchievementDirector.IsSuperMultiballEnabled());
 		Assert.Equal(3, Host.played.FindAll(s => "Achievement" == s.clip).Count);

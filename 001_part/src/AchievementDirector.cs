@@ -556,7 +556,7 @@ public class AchievementDirector : MonoBehaviour
 		AchievementDirector achDir = levelGo.GetComponent<AchievementDirector>();
 		achDir.UnlockAchievementInternal(achievementName);
 		
-		if (StartWithExtraBallAchievementName == achievementName)
+		if (StartWithExtraBallAchievementName == achievementName && !IsLite())
 		{
 			PlayerPrefs.SetInt("StartWithExtraBall", 1);
 		}
