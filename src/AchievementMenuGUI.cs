@@ -50,11 +50,11 @@ public class AchievementMenuGUI : MonoBehaviour
 		Rect backgroundScreenRect;
 		float itemHeight;
 		Rect itemArea;
-		int unlockedAchievementCount;
+		int achievementCount;
 		float arrowsize;
-		Rect arrowArea;
-		Rect arrowArea2;
-		int iteremIndex;
+		Rect upArrowArea;
+		Rect downArrowArea;
+		int itemIndex;
 		string description;
 		float pulse;
 		Color guiColor;
@@ -75,10 +75,10 @@ public class AchievementMenuGUI : MonoBehaviour
 		// px rows.
 		itemHeight=backgroundScreenRect.height/visibleItemCount;
 		itemArea=new Rect(0f,0f,backgroundScreenRect.width-12f,itemHeight);
-		unlockedAchievementCount=AchievementDirector.GetAchievementCount();
+		achievementCount=AchievementDirector.GetAchievementCount();
 		arrowsize=backgroundScreenRect.height*0.1f;
-		arrowArea=new Rect(sx*0.5f-arrowsize*0.5f,backgroundScreenRect.yMin-arrowsize,arrowsize,arrowsize);
-		arrowArea2=new Rect(arrowArea.xMin,backgroundScreenRect.yMax,arrowsize,arrowsize);
+		upArrowArea=new Rect(sx*0.5f-arrowsize*0.5f,backgroundScreenRect.yMin-arrowsize,arrowsize,arrowsize);
+		downArrowArea=new Rect(upArrowArea.xMin,backgroundScreenRect.yMax,arrowsize,arrowsize);
 		GUI.skin=guiSkin;
 		guiColor=GUI.color;
 		guiColor.a=alpha;
@@ -88,36 +88,36 @@ public class AchievementMenuGUI : MonoBehaviour
 		GUI.color=new Color(pulse,pulse,pulse,pulse);
 		if(scrollPosition.y>0)
 		{
-			GUI.DrawTexture(arrowArea,upTex);
+			GUI.DrawTexture(upArrowArea,upTex);
 		}
 		// The down arrow appears only while content remains below the visible area.
-		if(scrollPosition.y+backgroundScreenRect.height<itemHeight*unlockedAchievementCount)
+		if(scrollPosition.y+backgroundScreenRect.height<itemHeight*achievementCount)
 		{
-			GUI.DrawTexture(arrowArea2,downTex);
+			GUI.DrawTexture(downArrowArea,downTex);
 		}
 		GUI.color=new Color(1f,1f,1f,alpha);
 		GUILayout.BeginArea(backgroundScreenRect);
 		scrollPosition=scrollViewMobileTouchDirector.BeginScrollView();
-		for(iteremIndex=0;iteremIndex<unlockedAchievementCount;iteremIndex++)
+		for(itemIndex=0;itemIndex<achievementCount;itemIndex++)
 		{
 			GUILayout.BeginHorizontal(new GUILayoutOption[]{GUILayout.Height(itemArea.height*0.5f)});
 			description=null;
 			// This is true when the achievement is unlocked, which shows its icon and unlocked
 			// text; otherwise the lock icon and locked text are shown.
-			if(unlockedAchievementDisplay==AchievementDirector.HasAchievement(AchievementDirector.GetAchievementName(iteremIndex)))
+			if(unlockedAchievementDisplay==AchievementDirector.HasAchievement(AchievementDirector.GetAchievementName(itemIndex)))
 			{
-				GUILayout.Box(AchievementDirector.GetAchievementIcon(iteremIndex),guiSmall_AchTitle,new GUILayoutOption[]{GUILayout.Width(itemHeight*0.5f),GUILayout.Height(itemHeight*0.5f)});
-				description=AchievementDirector.GetAchievementUnlockedText(iteremIndex);
+				GUILayout.Box(AchievementDirector.GetAchievementIcon(itemIndex),guiSmall_AchTitle,new GUILayoutOption[]{GUILayout.Width(itemHeight*0.5f),GUILayout.Height(itemHeight*0.5f)});
+				description=AchievementDirector.GetAchievementUnlockedText(itemIndex);
 			}
 			else
 			{
 				GUI.color=new Color(0.8f,0.8f,0.8f,alpha);
 				GUILayout.Box(lockIcon,guiSmall_AchDescription,new GUILayoutOption[]{GUILayout.Width(itemHeight*0.5f),GUILayout.Height(itemHeight*0.5f)});
 				GUI.color=new Color(1f,1f,1f,alpha);
-				description=AchievementDirector.GetAchievementLockedText(iteremIndex);
+				description=AchievementDirector.GetAchievementLockedText(itemIndex);
 			}
 			GUILayout.Space(10f);
-			GUILayout.Label(AchievementDirector.GetAchievementName(iteremIndex),guiSmall_AchTitle,new GUILayoutOption[]{GUILayout.Height(itemArea.height*0.5f)});
+			GUILayout.Label(AchievementDirector.GetAchievementName(itemIndex),guiSmall_AchTitle,new GUILayoutOption[]{GUILayout.Height(itemArea.height*0.5f)});
 			GUILayout.EndHorizontal();
 			GUILayout.BeginHorizontal(new GUILayoutOption[]{GUILayout.Height(itemArea.height*0.5f)});
 			GUILayout.Label(description,guiSmall_AchDescription,new GUILayoutOption[]{GUILayout.Height(itemArea.height*0.5f)});

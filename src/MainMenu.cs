@@ -504,10 +504,10 @@ public class MainMenu : MonoBehaviour
 			
 		else
 		{			
-			EnemyBase enemyPEZScript = (EnemyBase)t.GetComponent("EnemyBase");	
+			EnemyBase enemyBaseScript = (EnemyBase)t.GetComponent("EnemyBase");	
 		
-			if(null != enemyPEZScript)
-				enemyPEZScript.DestroyEnemy();
+			if(null != enemyBaseScript)
+				enemyBaseScript.DestroyEnemy();
 		}
 	}
 		
@@ -531,9 +531,9 @@ public class MainMenu : MonoBehaviour
 		Destroy(GameObject.Find("EnemySpawnDirector"));
 	
 		GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy");
-		foreach (GameObject ua in enemies) 
+		foreach (GameObject enemy in enemies) 
 		{
-			DestroyEnemyRecurse(ua.transform);                    
+			DestroyEnemyRecurse(enemy.transform);                    
 		}	
 		Destroy(GameObject.Find("VectorCam"));	
 
