@@ -71,9 +71,7 @@ public class AchievementDetailButton : MonoBehaviour
 
 	public virtual void  ProcessButtonClick()
 	{
-		EAchievementDetailButtonType type2;
-		type2=type;
-		if(type2==EAchievementDetailButtonType.LaunchEnduranceMode)
+		if(type==EAchievementDetailButtonType.LaunchEnduranceMode)
 		{
 			// Endurance mode and boss-run mode are saved as mutually exclusive before the game
 			// launches.

@@ -44,7 +44,6 @@ public class AchievementMenuGUI : MonoBehaviour
 
 	public virtual void  RenderGUI(float sx, float sy, AspectRatioDirector aspectRatioDirector)
 	{
-		bool unlockedAchievementDisplay;
 		Vector3 backgroundMin;
 		Vector3 backgroundMax;
 		Rect backgroundScreenRect;
@@ -58,7 +57,6 @@ public class AchievementMenuGUI : MonoBehaviour
 		string description;
 		float pulse;
 		Color guiColor;
-		unlockedAchievementDisplay=true;
 		scrollPosition=scrollViewMobileTouchDirector.UpdateScrollPos();
 		// Fades in over about 0.33 s.
 		alpha+=Time.deltaTime*3f;
@@ -102,9 +100,9 @@ public class AchievementMenuGUI : MonoBehaviour
 		{
 			GUILayout.BeginHorizontal(new GUILayoutOption[]{GUILayout.Height(itemArea.height*0.5f)});
 			description=null;
-			// This is true when the achievement is unlocked, which shows its icon and unlocked
-			// text; otherwise the lock icon and locked text are shown.
-			if(unlockedAchievementDisplay==AchievementDirector.HasAchievement(AchievementDirector.GetAchievementName(itemIndex)))
+			// An unlocked achievement shows its icon and unlocked text; otherwise the lock icon and
+			// locked text are shown.
+			if(AchievementDirector.HasAchievement(AchievementDirector.GetAchievementName(itemIndex)))
 			{
 				GUILayout.Box(AchievementDirector.GetAchievementIcon(itemIndex),guiSmall_AchTitle,new GUILayoutOption[]{GUILayout.Width(itemHeight*0.5f),GUILayout.Height(itemHeight*0.5f)});
 				description=AchievementDirector.GetAchievementUnlockedText(itemIndex);

@@ -52,7 +52,7 @@ public class BonusStageDirector : MonoBehaviour
 				string newText = (tenthsRemaining/10).ToString();
 				if (newText != secText.text)
 				{
-					secText.text = (tenthsRemaining/10).ToString();
+					secText.text = newText;
 					if (tenthsRemaining <= 100)
 					{
 						SFXDirector.PlayWithPitch(sndTick, Vector3.zero, 0.9f, 0.5f);

@@ -26,15 +26,12 @@ public class EnemyTrickShooter : MonoBehaviour
 	public virtual void  ShootTimeElapsed()
 	{
 		GameObject bullet;
-		Vector3 moveVector;
 		// Bullets spawn 15 units out along local up on each side, so they start clear of the
 		// shooter's own collider.
 		bullet=(GameObject)Instantiate(bulletPrefab,gameObject.transform.position+transform.up*15f,Quaternion.identity);
-		moveVector=transform.up;
-		bullet.rigidbody.AddForce(moveVector*4000f);
+		bullet.rigidbody.AddForce(transform.up*4000f);
 		bullet=(GameObject)Instantiate(bulletPrefab,gameObject.transform.position-transform.up*15f,Quaternion.identity);
-		moveVector=transform.up;
-		bullet.rigidbody.AddForce(-moveVector*4000f);
+		bullet.rigidbody.AddForce(-transform.up*4000f);
 		// Position is scaled by 0.02 before being passed to the sound call; the same scale is used
 		// for every effect in these files.
 		SFXDirector.PlayWithRandomPitch(sndFire,transform.position*0.02f,0.2f);
@@ -42,7 +39,6 @@ public class EnemyTrickShooter : MonoBehaviour
 
 	public virtual void  Detonate()
 	{
-		float totalTime;
 		ExplosionDirector.Create(ExplosionType.Box,gameObject.transform.position,new Color(1f,0.8196079f,0f,1f));
 		SFXDirector.PlayWithRandomPitch(sndDetonate,transform.position*0.02f,1f);
 		GameObject playerObject;
@@ -50,8 +46,7 @@ public class EnemyTrickShooter : MonoBehaviour
 		// Fails with an exception if no object named "Player" exists in the scene.
 		playerObject=GameObject.Find("Player");
 		player=(Player)playerObject.GetComponent("Player");
-		totalTime=0.4f;
-		player.AddScoreAnimated(null,pointValue,transform.position,new Color(1f,0.8196079f,0f,1f),totalTime);
+		player.AddScoreAnimated(null,pointValue,transform.position,new Color(1f,0.8196079f,0f,1f),0.4f);
 		GameObject ldirObject;
 		LevelDirector ldir;
 		ldirObject=GameObject.Find("LevelDirector");

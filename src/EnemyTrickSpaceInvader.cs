@@ -86,7 +86,6 @@ public class EnemyTrickSpaceInvader : MonoBehaviour
 	{
 		GameObject playerObject;
 		Player player;
-		float totalTime;
 		// A part hit after another, before the destroy takes effect, pays nothing.
 		if(isDestroyed)
 		{
@@ -95,8 +94,7 @@ public class EnemyTrickSpaceInvader : MonoBehaviour
 		SFXDirector.PlayWithRandomPitch(sndDetonate,transform.position*0.02f,1f);
 		playerObject=GameObject.Find("Player");
 		player=(Player)playerObject.GetComponent("Player");
-		totalTime=0.4f;
-		player.AddScoreAnimated(null,pointValue,transform.position,new Color(1f,1f,1f,1f),totalTime);
+		player.AddScoreAnimated(null,pointValue,transform.position,new Color(1f,1f,1f,1f),0.4f);
 		DoDestroy();
 	}
 

@@ -27,7 +27,6 @@ public class EnemyTrickSpinner : MonoBehaviour
 	{
 		GameObject playerObject;
 		Player player;
-		float totalTime;
 		ExplosionDirector.Create(ExplosionType.Box,transform.position,enemyBase.vectorColor);
 		SFXDirector.PlayWithRandomPitch(sndDetonate,transform.position*0.02f,1f);
 		// In boss-run mode the kill still counts toward detonation but awards no points.
@@ -35,12 +34,9 @@ public class EnemyTrickSpinner : MonoBehaviour
 		{
 			playerObject=GameObject.Find("Player");
 			player=(Player)playerObject.GetComponent("Player");
-			totalTime=0.4f;
-			player.AddScoreAnimated(null,pointValue,transform.position,new Color(1f,1f,1f,1f),totalTime);
+			player.AddScoreAnimated(null,pointValue,transform.position,new Color(1f,1f,1f,1f),0.4f);
 		}
-		LevelDirector ldir;
-		ldir=LevelDirector.Get();
-		ldir.OnDetonation();
+		LevelDirector.Get().OnDetonation();
 		InternalDestroy();
 	}
 

@@ -57,7 +57,7 @@ public class FirstTimeInstructions : MonoBehaviour
 					}
 				}
 				// The banner is centred vertically against an sy-high area of the screen.
-				y+=((float)Screen.height-sy)*0.5f;
+				y+=(Screen.height-sy)*0.5f;
 				GUI.BeginGroup(new Rect(0f,y,sx,80f));
 				GUI.color=new Color(0f,0f,0f,1f);
 				GUI.DrawTexture(new Rect(0f,0f,sx,40f),whiteTex);

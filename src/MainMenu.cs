@@ -250,8 +250,7 @@ public class MainMenu : MonoBehaviour
 				cameraFadePlane.renderer.enabled = true;
 				// The fade plane starts fully transparent. CameraFadePlaneLerp then raises its
 				// alpha to 1 as the camera arrives.
-				int t = 0;
-				Color color = cameraFadePlane.renderer.material.color; color.a = t; cameraFadePlane.renderer.material.color = color;
+				Color color = cameraFadePlane.renderer.material.color; color.a = 0; cameraFadePlane.renderer.material.color = color;
 								
 				transitionManager.NavigateTo(mouseOverMenuItem.targetSphere.transform, null, mouseOverMenuItem);
 			}
@@ -477,8 +476,7 @@ public class MainMenu : MonoBehaviour
 		if(cameraFadePlane.renderer.enabled)
 		{
 			t = Mathf.Sin(t * Mathf.PI * 0.5f);
-			float outVal = t;
-			Color color = cameraFadePlane.renderer.material.color; color.a = outVal; 
+			Color color = cameraFadePlane.renderer.material.color; color.a = t; 
 			cameraFadePlane.renderer.material.color = color;
 		}
 	}
