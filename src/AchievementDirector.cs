@@ -624,7 +624,7 @@ public class AchievementDirector : MonoBehaviour
 			// icon and text over both.
 			GUI.BeginGroup(new Rect(0, offsetT, sx, 80.0f));
 			
-			GUI.color = new Color(0, 0, 0, 1.0f);
+			GUI.color = Color.black;
 			GUI.DrawTexture(new Rect(0, 0, sx, 40.0f), whiteTex);
 			
 			GUI.color = Color.white;

@@ -89,8 +89,8 @@ public class ConfigurationDirector : MonoBehaviour
 	
 	public static MenuItemGameDifficulty GetCurrentDifficulty()
 	{
-		// The stored integer is cast straight to the enum, with a default of 1.
-		return (MenuItemGameDifficulty)PlayerPrefs.GetInt("Difficulty", 1);
+		// The stored integer is cast straight to the enum, with a default of Easy.
+		return (MenuItemGameDifficulty)PlayerPrefs.GetInt("Difficulty", (int)MenuItemGameDifficulty.Easy);
 	}
 	
 	/// <summary>

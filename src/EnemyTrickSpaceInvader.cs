@@ -69,7 +69,7 @@ public class EnemyTrickSpaceInvader : MonoBehaviour
 	public virtual void  DoDestroy()
 	{
 		isDestroyed=true;
-		ExplosionDirector.Create(ExplosionType.Box,gameObject.transform.position,new Color(1f,1f,1f,1f));
+		ExplosionDirector.Create(ExplosionType.Box,gameObject.transform.position,Color.white);
 		EnemyBase enemyBase;
 		foreach(Transform child in transform)
 		{
@@ -94,7 +94,7 @@ public class EnemyTrickSpaceInvader : MonoBehaviour
 		SFXDirector.PlayWithRandomPitch(sndDetonate,transform.position*0.02f,1f);
 		playerObject=GameObject.Find("Player");
 		player=(Player)playerObject.GetComponent("Player");
-		player.AddScoreAnimated(null,pointValue,transform.position,new Color(1f,1f,1f,1f),0.4f);
+		player.AddScoreAnimated(null,pointValue,transform.position,Color.white,0.4f);
 		DoDestroy();
 	}
 

@@ -34,7 +34,7 @@ public class EnemyTrickSpinner : MonoBehaviour
 		{
 			playerObject=GameObject.Find("Player");
 			player=(Player)playerObject.GetComponent("Player");
-			player.AddScoreAnimated(null,pointValue,transform.position,new Color(1f,1f,1f,1f),0.4f);
+			player.AddScoreAnimated(null,pointValue,transform.position,Color.white,0.4f);
 		}
 		LevelDirector.Get().OnDetonation();
 		InternalDestroy();

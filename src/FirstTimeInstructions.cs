@@ -59,9 +59,9 @@ public class FirstTimeInstructions : MonoBehaviour
 				// The banner is centred vertically against an sy-high area of the screen.
 				y+=(Screen.height-sy)*0.5f;
 				GUI.BeginGroup(new Rect(0f,y,sx,80f));
-				GUI.color=new Color(0f,0f,0f,1f);
+				GUI.color=Color.black;
 				GUI.DrawTexture(new Rect(0f,0f,sx,40f),whiteTex);
-				GUI.color=new Color(1f,1f,1f,1f);
+				GUI.color=Color.white;
 				GUI.DrawTexture(new Rect(0f,40f,sx,40f),fadeTex);
 				GUI.Label(new Rect(10f,10f,sx-20f,40f),"Tap anywhere on your screen\nto use a flipper",showTapInstUiStyle);
 				GUI.EndGroup();

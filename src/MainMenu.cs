@@ -377,7 +377,7 @@ public class MainMenu : MonoBehaviour
 		{
 			PlayerPrefs.SetInt("EnduranceMode",	0);
 			PlayerPrefs.SetInt("BossRunMode", 0);
-			PlayerPrefs.SetInt("Difficulty", 1);
+			PlayerPrefs.SetInt("Difficulty", (int)MenuItemGameDifficulty.Easy);
 			
 			LaunchGame();
 		}
@@ -386,7 +386,7 @@ public class MainMenu : MonoBehaviour
 		{
 			PlayerPrefs.SetInt("EnduranceMode",	0);
 			PlayerPrefs.SetInt("BossRunMode", 0);
-			PlayerPrefs.SetInt("Difficulty", 2);
+			PlayerPrefs.SetInt("Difficulty", (int)MenuItemGameDifficulty.Normal);
 			
 			LaunchGame();
 		}				
@@ -395,7 +395,7 @@ public class MainMenu : MonoBehaviour
 		{
 			PlayerPrefs.SetInt("EnduranceMode",	0);
 			PlayerPrefs.SetInt("BossRunMode", 0);
-			PlayerPrefs.SetInt("Difficulty", 3);
+			PlayerPrefs.SetInt("Difficulty", (int)MenuItemGameDifficulty.Hard);
 			
 			LaunchGame();
 		}			
@@ -404,7 +404,7 @@ public class MainMenu : MonoBehaviour
 		{
 			PlayerPrefs.SetInt("EnduranceMode",	1);
 			PlayerPrefs.SetInt("BossRunMode", 0);
-			PlayerPrefs.SetInt("Difficulty", 2);
+			PlayerPrefs.SetInt("Difficulty", (int)MenuItemGameDifficulty.Normal);
 			LaunchGame();
 		}
 		
@@ -412,7 +412,7 @@ public class MainMenu : MonoBehaviour
 		{
 			PlayerPrefs.SetInt("EnduranceMode",	0);
 			PlayerPrefs.SetInt("BossRunMode", 1);
-			PlayerPrefs.SetInt("Difficulty", 2);
+			PlayerPrefs.SetInt("Difficulty", (int)MenuItemGameDifficulty.Normal);
 			
 			LaunchGame();
 		}
@@ -421,7 +421,7 @@ public class MainMenu : MonoBehaviour
 		{
 			PlayerPrefs.SetInt("EnduranceMode",	0);
 			PlayerPrefs.SetInt("BossRunMode", 2);
-			PlayerPrefs.SetInt("Difficulty", 2);
+			PlayerPrefs.SetInt("Difficulty", (int)MenuItemGameDifficulty.Normal);
 			
 			LaunchGame();
 		}		

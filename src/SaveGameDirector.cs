@@ -29,6 +29,6 @@ public static class SaveGameDirector
 	
 	public static MenuItemGameDifficulty GetDifficulty()
 	{
-		return (MenuItemGameDifficulty)PlayerPrefs.GetInt("SavedGameDifficulty", 1);
+		return (MenuItemGameDifficulty)PlayerPrefs.GetInt("SavedGameDifficulty", (int)MenuItemGameDifficulty.Easy);
 	}
 }
