@@ -119,28 +119,28 @@ public class CameraDirector : MonoBehaviour
 	
 	void LateUpdate ()
 	{
-		float t = 0.6f;
-		float o = 25.0f;
+		float shakeDecayRate = 0.6f;
+		float shakeStrength = 25.0f;
 		
 		if (Application.platform == RuntimePlatform.IPhonePlayer ||
 		    Application.platform == RuntimePlatform.Android)
 		{
-			t = 0.4f;
-			o = 40.0f;
+			shakeDecayRate = 0.4f;
+			shakeStrength = 40.0f;
 		}
 
 		if (shakeTimer > 0.0f)
 		{
-			shakeTimer -= Time.deltaTime * t;
+			shakeTimer -= Time.deltaTime * shakeDecayRate;
 			if (shakeTimer <= 0.0f)
 			{
 				shakeOffset = Vector3.zero;
 			}
 			else
 			{
-				// Each axis offset lies between 0 and shakeTimer × o, so at most 6.25 units on
-				// desktop.
-				shakeOffset = new Vector3(Random.value * shakeTimer * o, Random.value * shakeTimer * o, Random.value * shakeTimer * o);
+				// Each axis offset lies between 0 and shakeTimer × shakeStrength, so at most 6.25
+				// units on desktop.
+				shakeOffset = new Vector3(Random.value * shakeTimer * shakeStrength, Random.value * shakeTimer * shakeStrength, Random.value * shakeTimer * shakeStrength);
 			}
 			
 			UpdateCamera();
