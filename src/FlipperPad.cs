@@ -30,8 +30,6 @@ public class FlipperPad : MonoBehaviour
 			touchDetected=false;
 			if(!player.isTilting&&(padEnabled&&!gameMenu.isMainMenuVisible))
 			{
-				Ray ray=new Ray();
-				RaycastHit hit=new RaycastHit();
 				if(Input.touchCount>0)
 				{
 					int i=0;
